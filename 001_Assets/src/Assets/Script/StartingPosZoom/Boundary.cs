@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BoundaryR
+{
+    public Vector2 min = Vector2.zero;
+    public Vector2 max = Vector2.zero;
+}

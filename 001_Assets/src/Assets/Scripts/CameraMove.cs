@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class CameraMove : MonoBehaviour {
+	
+	public Vector3[] waypoint;
+	private bool isTrigger;
+	public float speed = 1.0f;
+	private float startTime;
+	private float journeyLength;
+	
+	void Start () {
+		 waypoint = new Vector3[2];
+		this.waypoint[0] = (GameObject.Find("CameraWaypoint1")).transform.position;
+		this.waypoint[1] =(GameObject.Find("CameraWaypoint2")).transform.position;
+	}
+	
+	void Update ()
+	{
+		if(isTrigger)
+	{
+	}
+	}
+	
+	 void OnGUI(){
+		if (GUI.Button(new Rect(Screen.width * 0.1f,Screen.height *0.1f,Screen.width * 0.1f,Screen.height*0.05f), "Move Camera")) {
+		isTrigger = true;
+		}
+	}
+}
