@@ -313,6 +313,10 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			}
 			UnityEngine.GUI.Label(new UnityEngine.Rect(this.SH * 0.15f, this.SH * 0.555f, this.SH * 0.25f, this.SH * 0.25f), (this.DplayerGunBurst + "/"), this.guiSkin.customStyles[0]);
 			UnityEngine.GUI.Label(new UnityEngine.Rect(this.SH * 0.205f, this.SH * 0.55f, this.SH * 0.25f, this.SH * 0.25f), "∞", this.guiSkin.customStyles[1]);
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SW - this.SH * 0.146f, this.SH * 0.02f, this.SH * 0.128f, this.SH * 0.128f), string.Empty, this.texPause))
+			{
+				PlayerRotation.isPause = true;
+			}
 		}
 		float w;
 		if (this.SPlayerProperties.playerHealth == 1000)

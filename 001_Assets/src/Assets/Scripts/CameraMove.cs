@@ -18,12 +18,16 @@ public class CameraMove : MonoBehaviour {
 	{
 		if(isTrigger)
 	{
+		float distCovered = (Time.time - startTime) * speed;
+		transform.position = Vector3.Lerp(waypoint[0], waypoint[1], distCovered / journeyLength);
 	}
 	}
 	
 	 void OnGUI(){
 		if (GUI.Button(new Rect(Screen.width * 0.1f,Screen.height *0.1f,Screen.width * 0.1f,Screen.height*0.05f), "Move Camera")) {
 		isTrigger = true;
+		startTime = Time.time;
+		journeyLength = Vector3.Distance(waypoint[0], waypoint[1]);
 		}
 	}
 }

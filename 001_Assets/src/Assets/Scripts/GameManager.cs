@@ -184,6 +184,10 @@ public class GameManager : MonoBehaviour {
 	{
 		audio.PlayOneShot(ctEnemysSound, 1);
 	}
+	public void PlaySeventhVoiceSound()
+	{
+		audio.PlayOneShot(theresTooManyOfThemSound, 1);
+	}
 	
 	public void loadResources(){
 		
@@ -388,6 +392,8 @@ public class GameManager : MonoBehaviour {
 					isSnipper =!isSnipper;	
 				
 				}
+				if (GUI.Button(new Rect(SW-SH*0.146f,SH*0.02f,SH*0.128f,SH*0.128f), string.Empty,texPause))
+					isPause = true;
 		
 	}
 	

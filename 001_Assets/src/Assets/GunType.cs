@@ -1,0 +1,1 @@
+public enum GunType { Pistol, MachineGun, RocketLauncher }
