@@ -71,9 +71,9 @@ namespace UnityEngine
             RunInvokes();
             RunRoutines();
             Physics.Step(Time.deltaTime);
-            foreach (MonoBehaviour b in Behaviours()) if (Live(b)) Send(b, "LateUpdate");
+            foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) Send(b, "LateUpdate");
             GUI.drawn.Clear();
-            foreach (MonoBehaviour b in Behaviours()) if (Live(b)) Send(b, "OnGUI");
+            foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) Send(b, "OnGUI");
             EndOfFrame();
         }
 
@@ -206,7 +206,7 @@ namespace UnityEngine
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
                 Type t = f.FieldType;
-                if (f.GetValue(c) == null && t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t)
+                if (f.GetValue(c) == null && t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t)
                     && t != typeof(string) && !t.IsArray && t.GetConstructor(Type.EmptyTypes) != null)
                     f.SetValue(c, Activator.CreateInstance(t));
             }
