@@ -57,7 +57,7 @@ public static class Program
 
     static void Show(string name)
     {
-        GameObject g = GameObject.Find(name) ?? Engine.FindAny(name);
+        GameObject g = GameObject.Find(name) ?? Engine.FindAll(name).FirstOrDefault();
         if (g == null) { Console.WriteLine(name + ": not in the scene"); return; }
         string s = name + ": " + (g.activeInHierarchy ? "active" : "inactive") + " at " + g.transform.position;
         Text text = g.GetComponent<Text>();

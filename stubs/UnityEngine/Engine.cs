@@ -53,12 +53,12 @@ namespace UnityEngine
             roots.Remove(go);
         }
 
-        // finds an object of the scene by name, active or not
-        public static GameObject FindAny(string name)
+        // the objects of the scene with that name, active or not
+        public static GameObject[] FindAll(string name)
         {
-            GameObject found = null;
-            foreach (GameObject r in roots.ToArray()) WalkAll(r, g => { if (found == null && g.name == name) found = g; });
-            return found;
+            List<GameObject> found = new List<GameObject>();
+            foreach (GameObject r in roots.ToArray()) WalkAll(r, g => { if (g.name == name) found.Add(g); });
+            return found.ToArray();
         }
 
         public static void Frame()
