@@ -221,7 +221,7 @@ namespace UnityEngine
 
         internal static void CancelInvokes(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.owner == owner && i.method == method);
         }
 
         static void RunInvokes()
@@ -360,7 +360,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsEditor, LinuxPlayer, Android }
+    public enum RuntimePlatform { WindowsPlayer, OSXWebPlayer, WindowsEditor, LinuxPlayer }
 
     public static class Application
     {

@@ -94,7 +94,7 @@ namespace UnityEngine
 
     public class Renderer : Behaviour { }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Large }
 
     public static class Handheld
     {

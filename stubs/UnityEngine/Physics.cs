@@ -66,7 +66,7 @@ namespace UnityEngine
 
     public class ConstantForce : Behaviour
     {
-        public Vector3 force, torque;
+        public Vector3 torque;
     }
 
     public class NavMeshAgent : Behaviour
