@@ -157,9 +157,7 @@ namespace UnityEngine
             MethodInfo m = Method(b.GetType(), name);
             if (m == null) return false;
             object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-            object result = null;
-            Guard(() => result = m.Invoke(b, args));
-            if (result is IEnumerator) StartCoroutine(b, (IEnumerator)result);
+            Guard(() => m.Invoke(b, args));
             return true;
         }
 
