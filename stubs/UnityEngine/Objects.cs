@@ -58,7 +58,6 @@ namespace UnityEngine
         internal bool self = true, prefab;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
