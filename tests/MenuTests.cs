@@ -45,12 +45,15 @@ public class MenuTests
     {
         Game.Start(0);
         Game.Wait(5.1f);
+        Assert.Equal("True", PlayerPrefs.GetString("SoundOn"));
         Game.Send("Canvas", "Music");
         Assert.True(Game.Get<AudioSource>("Music").mute);
+        Assert.Equal("False", PlayerPrefs.GetString("SoundOn"));
         Assert.Equal("SoundOff", Game.Get<Image>("Sound").sprite.name);
         Game.Send("Canvas", "Music");
         Assert.False(Game.Get<AudioSource>("Music").mute);
         Assert.Equal("SoundOn", Game.Get<Image>("Sound").sprite.name);
+        Assert.Equal("True", PlayerPrefs.GetString("SoundOn"));
         Game.Send("Canvas", "More", "https://example.org/games");
         Assert.Contains("OpenURL: https://example.org/games", Engine.log);
         Game.Key(KeyCode.Escape);

@@ -22,6 +22,7 @@ public class PlayerTests
         Game.Start(5);
         Game.Wait(5.2f);
         GameObject jet = Game.All("Jet1(Clone)")[0];
+        float height = Game.Find("Main Camera").transform.position.y;
         Game.Fire();
         Assert.True(jet.animation.IsPlaying("Recovery_knocked_backward"));
         Game.Wait(0.2f);
@@ -29,6 +30,7 @@ public class PlayerTests
         Assert.True(jet.animation.IsPlaying("Dayingonbelt") || jet.animation.IsPlaying("Daying_on_back"));
         Game.Wait(1.5f);
         Assert.True(jet == null);
+        Assert.Equal(height, Game.Find("Main Camera").transform.position.y);
     }
 
     [Fact]
@@ -198,6 +200,12 @@ public class PlayerTests
         Assert.True(Game.Drawn("game-over-bg"));
         Assert.Equal(10, PlayerPrefs.GetInt("bestScore"));
         Assert.True(Game.Active("FailPanel"));
+        Game.Start(1, "bestScore=30");
+        Game.Wait(18);
+        Game.Fire();
+        GameManager.MAX_HEALTH = 0;
+        Engine.Frame();
+        Assert.Equal(30, PlayerPrefs.GetInt("bestScore"));
     }
 
     [Fact]

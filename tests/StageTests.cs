@@ -61,8 +61,12 @@ public class StageTests
         for (int wave = 0; wave < 2; wave++)
         {
             Game.Wait(3.1f);
-            Assert.Equal(5, Game.Kill("Tank(Clone)"));
             Assert.Equal(1, Game.Kill("Apache(Clone)"));
+            GameObject[] tanks = Game.All("Tank(Clone)");
+            Assert.Equal(5, tanks.Length);
+            foreach (GameObject t in tanks.Take(4)) UnityEngine.Object.Destroy(t);
+            Game.Wait(3.1f);
+            Assert.Equal(1, Game.Kill("Tank(Clone)")); // the next wave waits for the fifth tank
             Game.Wait(0.1f);
             Assert.False(Game.Active("CompletePanel"));
         }

@@ -194,7 +194,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		}
 		if (!this.SPlayerProperties.GunMachine.animation.isPlaying && ((Int32)(this.SelWeapon) == this.WEAPON_GUN))
 		{
-			this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, this.character.transform.position.y
+			this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, this.cameraVec.y
 				, this.character.transform.position.z);
 		}
 		if (!(this.SPlayerProperties.playerHealth > 0))

@@ -111,6 +111,7 @@ public class GameManager : MonoBehaviour {
 	void Start()
 	{		
 		hide = false;
+		bestScore = PlayerPrefs.GetInt("bestScore");
 		muzzleFlash.enabled = false;
 	
 		rectFire = new Rect(SW  - SH*0.237f, SH - SH * 0.9f, SH*0.216f, SH*0.216f);

@@ -111,6 +111,7 @@ public class Menu : MonoBehaviour {
 
 
         toggle = false;
+        PlayerPrefs.SetString("SoundOn", "True");
         source = GetComponent<AudioSource>();
     }
 
@@ -352,11 +353,13 @@ public class Menu : MonoBehaviour {
         {
             Sound.GetComponent<Image>().sprite = sprite[1];
             source2.mute = true;
+            PlayerPrefs.SetString("SoundOn", "False");
         }
         else
         {
             Sound.GetComponent<Image>().sprite = sprite[0];
             source2.mute = false;
+            PlayerPrefs.SetString("SoundOn", "True");
         }
     }
     public void More(string url)

@@ -33,6 +33,7 @@ public class Stage4Gameplay : MonoBehaviour {
 
         if(Tanks[0] == null && Tanks[1] == null
             && Tanks[2] == null && Tanks[3] == null
+            && Tanks[4] == null
             && Heli == null 
             && count > 0
             && !Spawn )
