@@ -58,6 +58,7 @@ public class StageTests
     public void Stage4SendsTwoWavesOfTanksAndAHelicopterAndCompletesWhenTheyAndTheSoldiersAreGone()
     {
         Game.Start(4);
+        Assert.Equal(2, Game.Kill("Soldier")); // gone before the first wave is cleared
         for (int wave = 0; wave < 2; wave++)
         {
             Game.Wait(3.1f);
@@ -68,13 +69,10 @@ public class StageTests
             Game.Wait(3.1f);
             Assert.Equal(1, Game.Kill("Tank(Clone)")); // the next wave waits for the fifth tank
             Game.Wait(0.1f);
-            Assert.False(Game.Active("CompletePanel"));
+            Assert.Equal(wave == 1, Game.Active("CompletePanel")); // not in the wait between the waves
         }
         Game.Wait(4);
         Assert.Empty(Game.All("Tank(Clone)"));
-        Game.Kill("Soldier");
-        Game.Wait(0.1f);
-        Assert.True(Game.Active("CompletePanel"));
     }
 
     [Fact]

@@ -38,7 +38,6 @@ public class Stage4Gameplay : MonoBehaviour {
             && count > 0
             && !Spawn )
         {
-            count--;
             Spawn = true;
             StartCoroutine(SpawnInGameplay());
         }
@@ -84,6 +83,7 @@ public class Stage4Gameplay : MonoBehaviour {
 
 
 
+        count--;
         Spawn = false;
 
     }
