@@ -59,7 +59,7 @@ public static class Program
     {
         GameObject g = GameObject.Find(name) ?? Engine.FindAll(name).FirstOrDefault();
         if (g == null) { Console.WriteLine(name + ": not in the scene"); return; }
-        string s = name + ": " + (g.activeInHierarchy ? "active" : "inactive") + " at " + g.transform.position;
+        string s = name + ": " + (g.activeInHierarchy ? "active" : "inactive") + " at " + g.transform.position + " facing " + g.transform.eulerAngles;
         Text text = g.GetComponent<Text>();
         Image image = g.GetComponent<Image>();
         if (text != null) s += " text \"" + text.text + "\"";

@@ -128,6 +128,9 @@ public class EnemyTests
         GameObject walker = Game.Find("Walker");
         Assert.InRange(Distance(walker, Game.Find("WalkerPoint").transform), 0, 1);
         Assert.True(walker.animation.IsPlaying("Fire"));
+        Game.Find("WalkerPoint").transform.position += new Vector3(0, 0, -5); // and walks on when its point moves
+        Game.Wait(2);
+        Assert.InRange(Distance(walker, Game.Find("WalkerPoint").transform), 0, 1);
         GameObject enemy = Game.All("Enemy")[0];
         Vector3 toCamera = Game.Find("Main Camera").transform.position - enemy.transform.position;
         Assert.Equal(Quaternion.LookRotation(toCamera).eulerAngles.y, enemy.transform.eulerAngles.y, 0);
@@ -184,9 +187,9 @@ public class EnemyTests
         for (int i = 0; i < 100 && !Game.Active("CompletePanel"); i++)
         {
             GameObject[] up = Game.All("Rifle(Clone)").Concat(Game.All("Enemy1(Clone)")).ToArray();
-            Assert.True(up.Length == 4 || seen.Count == 25);
             seen.UnionWith(up);
-            if (up.Length > 0) UnityEngine.Object.Destroy(up[0]);
+            Assert.True(up.Length == 4 || seen.Count == 25);
+            foreach (GameObject g in up) UnityEngine.Object.Destroy(g); // several in one frame
             Game.Wait(0.1f);
         }
         Assert.Equal(25, seen.Count);

@@ -62,6 +62,11 @@ public class PlayerTests
             Game.Fire();
             Assert.Equal(burst < 4 ? 30 : 0, Gun.playerGunBurst);
             Assert.Equal(burst < 4 ? 90 - 30 * burst : 0, Gun.countReload);
+            if (burst == 1)
+            {
+                Game.Press("texDifGun"); // no switch while it reloads
+                Assert.True(Gun.SPlayerProperties.GunMachine.activeSelf);
+            }
             Game.Wait(4);
         }
     }
@@ -77,8 +82,14 @@ public class PlayerTests
         Game.Wait(0.5f);
         Game.Press("texRL");
         Game.Fire();
+        Game.Press("texSecGun");
+        GameObject box = Target("Untagged", 5);
+        Game.Fire(); // another shot while the rocket flies
         Game.Wait(0.6f);
         Assert.True(tank == null);
+        Assert.True(box != null);
+        UnityEngine.Object.Destroy(box);
+        Game.Press("texRL");
         Game.Wait(1);
         heli.transform.position = new Vector3(0, 1, 15);
         Game.Fire();
@@ -103,6 +114,7 @@ public class PlayerTests
         Game.Wait(0.2f);
         Game.Fire();
         Assert.Equal(1000, player.playerHealth);
+        Assert.Equal(239 / 1.18f, GUI.drawn.First(d => d.what == "clockFG").rect.width, 2); // a full bar again
         Assert.False(target.activeSelf);
         target.SetActive(true);
         target.tag = "Container";
@@ -118,6 +130,10 @@ public class PlayerTests
     [Fact]
     public void SideButtonsSwitchAndRememberTheGunAndTheSniperButtonZoomsInAndBack()
     {
+        Game.Start(2);
+        Game.Wait(0.1f);
+        Assert.Equal(2, PlayerPrefs.GetInt("SelectedGun")); // a first run keeps the machine gun that it shows
+        Assert.True(Gun.SPlayerProperties.GunMachine.activeSelf);
         Game.Start(2, "SelectedGun=1");
         Game.Wait(0.1f);
         PlayerProperties props = Gun.SPlayerProperties;
@@ -181,6 +197,10 @@ public class PlayerTests
         Input.Drag(40, 0);
         Engine.Frame();
         Assert.Equal(32, look.transform.eulerAngles.y, 1);
+        Game.Press("texSnipper");
+        Input.Drag(40, 0);
+        Engine.Frame();
+        Assert.Equal(52, look.transform.eulerAngles.y, 1);
     }
 
     [Fact]
@@ -200,6 +220,11 @@ public class PlayerTests
         Assert.True(Game.Drawn("game-over-bg"));
         Assert.Equal(10, PlayerPrefs.GetInt("bestScore"));
         Assert.True(Game.Active("FailPanel"));
+        Engine.Frame();
+        Assert.True(Game.Drawn("game-over-bg")); // the death screen stays, and its buttons work
+        Game.Press("texRestart");
+        Game.Wait(0.1f);
+        Assert.False(Game.Active("FailPanel"));
         Game.Start(1, "bestScore=30");
         Game.Wait(18);
         Game.Fire();

@@ -301,6 +301,8 @@ public class CharacterEnemyAI : MonoBehaviour
 				{
 					continue;
 				}
+				if (randomEnemy != j)
+					continue;
 				
 				if(enemyWaypoints[randomEnemy] == null)
 				{
@@ -560,6 +562,11 @@ public class CharacterEnemyAI : MonoBehaviour
 		for(int i=0; i<3; i++)
 		{	
 			enemyWaypoints[i].SetActive(true);
+			if(PlayerPrefs.GetString("SoundOn") == "False")
+			{
+				Transform enemyAudio = enemyWaypoints[i].transform.Find("EnemyAudio");
+				enemyAudio.gameObject.SetActive(false);
+			}
 			enemyWaypoints[i].animation.Play("Fire");
 		} 
 		isEnemyActive[7] = true;	waypoint.isNextPointActive = false;
@@ -671,7 +678,7 @@ public class CharacterEnemyAI : MonoBehaviour
 		nextEnemyActive = 4;
 		CancelInvoke("EnemyActive");
 		CancelInvoke("StartEffects");
-		CancelInvoke("StartEffects");
+		CancelInvoke("StopEffects");
 		CancelInvoke("AllEnemyDestroy");
 		CancelInvoke("spark");
 	}

@@ -15,7 +15,7 @@ public class MouseLock : MonoBehaviour
 	public float rotationY = 0F;
 	public Quaternion originalRotation;
 	public PlayerRotation SPlayerRotation;
-	Rect rectRotate = new Rect(0,0,Screen.width - (Screen.width * 0.15f),Screen.height);
+	Rect rectRotate;
 
 	public virtual void Update ()
 	{	
@@ -25,6 +25,11 @@ public class MouseLock : MonoBehaviour
 			{
 				sensitivityX = 0.3f;
 				sensitivityY = 0.3f;
+			}
+			else
+			{
+				sensitivityX = 0.5F;
+				sensitivityY = 0.5F;
 			}
 			
 			if(Application.platform == RuntimePlatform.WindowsEditor 
@@ -108,6 +113,7 @@ public class MouseLock : MonoBehaviour
 		if(rigidbody)
 			rigidbody.freezeRotation = true;
 		originalRotation = transform.localRotation;
+		rectRotate = new Rect(0,0,Screen.width - (Screen.width * 0.15f),Screen.height);
 	}
 	
 	public virtual float ClampAngle(float angle, float min, float max)

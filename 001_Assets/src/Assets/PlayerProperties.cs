@@ -52,7 +52,9 @@ public class PlayerProperties : MonoBehaviour
 		else
 		{
 			SPlayerRotation.SelWeapon = 2;
-			PlayerPrefs.SetInt("SelectedGun",1);
+			GunMachine.SetActive(true);
+			GunTT.SetActive(false);
+			PlayerPrefs.SetInt("SelectedGun",2);
 			PlayerPrefs.Save();
 		}
 	}

@@ -63,8 +63,8 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	public UnityEngine.AnimationClip aniFire = (null as UnityEngine.AnimationClip);
 	public UnityEngine.AnimationClip aniReload = (null as UnityEngine.AnimationClip);
 	public UnityEngine.AnimationClip aniGetHit = (null as UnityEngine.AnimationClip);
-	private float SW = UnityEngine.Screen.width;
-	private float SH = UnityEngine.Screen.height;
+	private float SW = 0;
+	private float SH = 0;
 	public UnityEngine.GUISkin guiSkin = (null as UnityEngine.GUISkin);
 	public UnityEngine.GUIStyle texPause = (null as UnityEngine.GUIStyle);
 	private UnityEngine.Texture texFire = (null as UnityEngine.Texture);
@@ -104,6 +104,8 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	public static float rotationSpeed = 130f;
 	public virtual void  Awake()
 	{
+		this.SW = UnityEngine.Screen.width;
+		this.SH = UnityEngine.Screen.height;
 	}
 	public virtual void  Start()
 	{
@@ -300,13 +302,13 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 				this.changeWeapon();
 			}
 			UnityEngine.GUI.Label(new UnityEngine.Rect(this.SH * 0.14f, this.SH * 0.215f, this.SH * 0.25f, this.SH * 0.25f), (this.counterRL + "/10"), this.guiSkin.customStyles[0]);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.302f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texSecGun))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.302f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texSecGun) && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
 			{
 				this.SelWeapon = this.WEAPON_GUN;
 				this.changeWeapon();
 			}
 			UnityEngine.GUI.Label(new UnityEngine.Rect(this.SH * 0.095f, this.SH * 0.385f, this.SH * 0.25f, this.SH * 0.25f), ((this.playerGunBurst + "/") + this.countReload), this.guiSkin.customStyles[0]);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.472f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texDifGun))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.472f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texDifGun) && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
 			{
 				this.SelWeapon = this.WEAPON_TT;
 				this.changeWeapon();
@@ -321,6 +323,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		float w;
 		if (this.SPlayerProperties.playerHealth == 1000)
 		{
+			this.currentHealth = 100;
 			w = ((float)(((float)(this.currentHealth / 100 * (Int32)(this.btnHealthWidth)) / 1.18f)));
 		}
 		else
@@ -599,14 +602,15 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		if (((Int32)(this.SelWeapon)) == this.WEAPON_RL)
 		{
 			UnityEngine.GameObject explosion = (null as UnityEngine.GameObject);
+			UnityEngine.RaycastHit rlHit = this.hit;
 			this.CurrGun = GunType.RocketLauncher;
 			if ((((UnityEngine.Component)this.hit.collider)).tag == "Enemy1" || (((UnityEngine.Component)this.hit.collider)).tag == "MiniTank")
 			{
 				yield return new UnityEngine.WaitForSeconds(((float)(((float)(0.5f)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), this.hit.point, this.transform.rotation)));
+				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point, this.transform.rotation)));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)((((UnityEngine.Component)this.hit.collider)).gameObject)));
+				UnityEngine.Object.Destroy(((UnityEngine.Object)((((UnityEngine.Component)rlHit.collider)).gameObject)));
 			}
 			else if ((((UnityEngine.Component)this.hit.collider)).tag == "MyEnemy")
 			{
@@ -635,7 +639,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Heli")
 			{
 				yield return new UnityEngine.WaitForSeconds(((float)(((float)(0.5f)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), this.hit.point, this.transform.rotation)));
+				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point, this.transform.rotation)));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
 				UnityEngine.GameObject heli = UnityEngine.GameObject.Find("Apache(Clone)");
@@ -644,14 +648,14 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Container")
 			{
 				yield return new UnityEngine.WaitForSeconds(((float)(((float)(1)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), this.hit.point + new UnityEngine.Vector3(0, 0, 10), this.transform.rotation)));
+				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point + new UnityEngine.Vector3(0, 0, 10), this.transform.rotation)));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
 			}
 			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Tower" || (((UnityEngine.Component)this.hit.collider)).tag == "Untagged" || (((UnityEngine.Component)this.hit.collider)).tag == "Terrain")
 			{
 				yield return new UnityEngine.WaitForSeconds(((float)(((float)(0.5f)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), this.hit.point, this.transform.rotation)));
+				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point, this.transform.rotation)));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
 				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
 			}

@@ -100,8 +100,6 @@ public class GameManager : MonoBehaviour {
 	public Rigidbody GOPos ;	
 	public GameManager()
 	{
-		SW = Screen.width;
-		 SH = Screen.height;
 		 WEAPON_GUN = 1;
 		 SelWeapon = WEAPON_GUN;
 		 m_LastFrameShot = -10;
@@ -110,6 +108,8 @@ public class GameManager : MonoBehaviour {
 	
 	void Start()
 	{		
+		SW = Screen.width;
+		SH = Screen.height;
 		hide = false;
 		bestScore = PlayerPrefs.GetInt("bestScore");
 		muzzleFlash.enabled = false;
@@ -319,6 +319,8 @@ public class GameManager : MonoBehaviour {
 			audio.Stop();
 			DrawPauseDialog();
 		}
+		if(isPause && !hide && currentHealth <= 0)
+			OnDeath();
 		if(!isPause && !hide && currentHealth <= 0)
 		{
 			isPause = true;			

@@ -42,6 +42,7 @@ public class EnemyBulletRotate : MonoBehaviour {
 			if (Vector3.Distance(me.position, point1.position) <= attackDist == false)
 			{
 				stopeffects();
+				localSpeed = (int)tempspeed;
 				me.rotation = Quaternion.Slerp(me.rotation, Quaternion.LookRotation(point1.position - me.position), Time.deltaTime * 9);
 				me.eulerAngles = new Vector3(0, me.eulerAngles.y, 0);
 				Vector3 forward = me.TransformDirection(0, 0, localSpeed);

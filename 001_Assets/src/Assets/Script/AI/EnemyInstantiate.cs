@@ -38,22 +38,22 @@ public class EnemyInstantiate : MonoBehaviour {
 		if (count > 0) {
 			if (enemyinstantiate)
 			{
-				if (!enemyIns2)
+				if (!enemyIns2 && count > 0)
 				{
 					count--;
 					enemyIns2 = (GameObject)Instantiate(enemy2, position2, Quaternion.identity);
 				}
-				if (!enemyIns3)
+				if (!enemyIns3 && count > 0)
 				{
 					count--;
 					enemyIns3 = (GameObject)Instantiate(enemy3, position3, Quaternion.identity);
 				}
-				if (!enemyIns4)
+				if (!enemyIns4 && count > 0)
 				{
 					count--;
 					enemyIns4 = (GameObject)Instantiate(enemy4, position4, Quaternion.identity);
 				}
-				if (!enemyIns5)
+				if (!enemyIns5 && count > 0)
 				{
 					count--;
 					enemyIns5 = (GameObject)Instantiate(enemy5, position5, Quaternion.identity);
