@@ -8,6 +8,14 @@ public class StageTests
 {
     static string Timer { get { return Game.Get<Text>("Timer").text; } }
 
+    // removes every active object of those names but one, as a player's shots would
+    static int KillAllBut(GameObject keep, params string[] names)
+    {
+        GameObject[] found = names.SelectMany(Game.All).Where(g => g != keep).ToArray();
+        foreach (GameObject g in found) UnityEngine.Object.Destroy(g);
+        return found.Length;
+    }
+
     [Fact]
     public void Stage1CountsDownFiveMinutesAndFailsAtZero()
     {
@@ -28,15 +36,19 @@ public class StageTests
         Game.Wait(10.1f);
         Assert.Single(Game.All("Jeep(Clone)"));
         Assert.Empty(Game.All("Jeep2(Clone)"));
+        GameObject first = Game.All("Jeep(Clone)")[0];
+        first.GetComponent<NavMeshAgent>().speed = 0.1f; // on a long road, still on its way after the last pair
         Game.Wait(10);
         Assert.Single(Game.All("Jeep2(Clone)"));
         int jeeps = 0;
-        for (int i = 0; i < 100 && !Game.Active("CompletePanel"); i++)
+        for (int i = 0; i < 85; i++)
         {
-            jeeps += Game.Kill("Jeep(Clone)") + Game.Kill("Jeep2(Clone)");
+            jeeps += KillAllBut(first, "Jeep(Clone)", "Jeep2(Clone)");
             Game.Wait(1);
         }
-        Assert.Equal(10, jeeps);
+        Assert.Equal(9, jeeps);
+        Assert.False(Game.Active("CompletePanel"));
+        Game.Kill("Jeep(Clone)");
         Assert.True(Game.Active("CompletePanel"));
     }
 
@@ -80,18 +92,22 @@ public class StageTests
     {
         Game.Start(5);
         Game.Wait(5.1f);
-        Transform fan = Game.All("Jet1(Clone)")[0].transform.Find("Fan");
+        GameObject first = Game.All("Jet1(Clone)")[0];
+        Transform fan = first.transform.Find("Fan");
         Vector3 before = fan.rotation * Vector3.up;
         Engine.Frame();
         double turned = Math.Acos(Vector3.Dot(before, fan.rotation * Vector3.up)) * Mathf.Rad2Deg;
         Assert.Equal(AirportJetAI.fanSpeed * Time.deltaTime, turned, 1);
         int jets = 0;
-        for (int i = 0; i < 60 && !Game.Active("CompletePanel"); i++)
+        for (int i = 0; i < 45; i++)
         {
-            jets += Game.Kill("Jet1(Clone)") + Game.Kill("Jet2(Clone)") + Game.Kill("Jet3(Clone)");
+            jets += KillAllBut(first, "Jet1(Clone)", "Jet2(Clone)", "Jet3(Clone)");
             Game.Wait(1);
         }
-        Assert.Equal(9, jets);
+        Assert.Equal(8, jets);
+        Assert.False(Game.Active("CompletePanel")); // a jet of the first wave is still there
+        Game.Kill("Jet1(Clone)");
+        Game.Wait(0.1f);
         Assert.True(Game.Active("CompletePanel"));
     }
 

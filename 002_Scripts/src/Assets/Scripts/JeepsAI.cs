@@ -151,8 +151,9 @@ public class JeepsAI : MonoBehaviour {
         healthBar.fillAmount = (float)health / (float)maxHealth;
         
 
-        if(healthBar.fillAmount<=0)
+        if(healthBar.fillAmount<=0 && !destroy)
         {
+            destroy = true;
 
             agent.Stop(true);
             
@@ -181,8 +182,9 @@ public class JeepsAI : MonoBehaviour {
         healthBar.fillAmount = (float)health / (float)maxHealth;
         
         
-        if(healthBar.fillAmount<=0)
+        if(healthBar.fillAmount<=0 && !destroy)
         {
+            destroy = true;
 
             agent.Stop(true);
             
@@ -209,8 +211,9 @@ public class JeepsAI : MonoBehaviour {
         healthBar.fillAmount = (float)health / (float)maxHealth;
         
         
-        if(healthBar.fillAmount<=0)
+        if(healthBar.fillAmount<=0 && !destroy)
         {
+            destroy = true;
             agent.Stop(true);
             rigidbody.isKinematic = false ;
             rigidbody.useGravity = true;

@@ -167,7 +167,7 @@ public class ShipAI : MonoBehaviour {
         health -= smallDamage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
-        if (healthBar.fillAmount <= 0)
+        if (healthBar.fillAmount <= 0 && health + smallDamage > 0)
         {
             agent.Stop(true);
              StartCoroutine(SelfDestruction());
@@ -182,7 +182,7 @@ public class ShipAI : MonoBehaviour {
         health -= mediumDamage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
-        if (healthBar.fillAmount <= 0)
+        if (healthBar.fillAmount <= 0 && health + mediumDamage > 0)
         {
             agent.Stop(true);
              StartCoroutine(SelfDestruction());
@@ -196,7 +196,7 @@ public class ShipAI : MonoBehaviour {
         health -= bigDamage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
-        if (healthBar.fillAmount <= 0)
+        if (healthBar.fillAmount <= 0 && health + bigDamage > 0)
         {
             agent.Stop(true);
             StartCoroutine(SelfDestruction());

@@ -43,7 +43,8 @@ public class Stage2Gameplay : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if(FirstJeep == null && SecJeep == null && count <= 0 && time > 0)
+        if(FirstJeep == null && SecJeep == null && count <= 0 && time > 0
+            && GameObject.Find(jeep.name + "(Clone)") == null && GameObject.Find(jeep2.name + "(Clone)") == null)
         {
             Canvas.SendMessage("complete");
         }

@@ -32,7 +32,8 @@ public class Stage5Gameplay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (FirstJet == null && SecJet == null && ThirdJet == null && count <= 0 && time > 0)
+        if (FirstJet == null && SecJet == null && ThirdJet == null && count <= 0 && time > 0
+            && GameObject.Find(jet1.name + "(Clone)") == null && GameObject.Find(jet2.name + "(Clone)") == null && GameObject.Find(jet3.name + "(Clone)") == null)
         {
             Canvas.SendMessage("complete");
         }
