@@ -5,23 +5,23 @@ using System.Collections.Generic;
 [UnityEngine.RequireComponent(typeof(UnityEngine.CharacterController))]
 public class PlayerRotation : UnityEngine.MonoBehaviour
 {
-	public UnityEngine.GameObject heliAudio = (null as UnityEngine.GameObject);
-	public UnityEngine.AudioClip hit1EnemyDownSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip hit2GoodShotCommanderSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip hit3WellDoneSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.GameObject prefebFireEffect = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject prefebMetal = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject prefebWood = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject prefebTerrain = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject rlRocket = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject prefebRLPartical = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject gunFireFlamePos = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject gunFireFlame = (null as UnityEngine.GameObject);
-	private UnityEngine.GameObject prefebRL = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject prefabExplosion = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject enemyRegdollPrefab = (null as UnityEngine.GameObject);
-	public UnityEngine.GameObject enemyFirePos = (null as UnityEngine.GameObject);
-	private UnityEngine.Vector2 touchDeltaPosition = default(UnityEngine.Vector2);
+	public UnityEngine.GameObject heliAudio;
+	public UnityEngine.AudioClip hit1EnemyDownSound;
+	public UnityEngine.AudioClip hit2GoodShotCommanderSound;
+	public UnityEngine.AudioClip hit3WellDoneSound;
+	public UnityEngine.GameObject prefebFireEffect;
+	public UnityEngine.GameObject prefebMetal;
+	public UnityEngine.GameObject prefebWood;
+	public UnityEngine.GameObject prefebTerrain;
+	public UnityEngine.GameObject rlRocket;
+	public UnityEngine.GameObject prefebRLPartical;
+	public UnityEngine.GameObject gunFireFlamePos;
+	public UnityEngine.GameObject gunFireFlame;
+	private UnityEngine.GameObject prefebRL;
+	public UnityEngine.GameObject prefabExplosion;
+	public UnityEngine.GameObject enemyRegdollPrefab;
+	public UnityEngine.GameObject enemyFirePos;
+	private UnityEngine.Vector2 touchDeltaPosition;
 	public object y = null;
 	public object x = null;
 	public float speed = 0.8f;
@@ -36,7 +36,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	public int counterRL = 2;
 	[NonSerialized]
 	public static int randIndex = 0;
-	public UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
+	public UnityEngine.RaycastHit hit;
 	public bool isLog = false;
 	[NonSerialized]
 	public static bool isSnipper = false;
@@ -50,55 +50,55 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	public static bool isRocketFire = false;
 	public bool istexFire = true;
 	public bool isAdsPause = true;
-	public UnityEngine.Texture snipper = (null as UnityEngine.Texture);
-	public UnityEngine.GUIText uiText = (null as UnityEngine.GUIText);
-	public PlayerProperties SPlayerProperties = (null as PlayerProperties);
-	public UnityEngine.AudioClip ReloadSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip FireSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip TTFireSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip EmptyBurstSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip RLFireSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip woodSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AudioClip metalSound = (null as UnityEngine.AudioClip);
-	public UnityEngine.AnimationClip aniFire = (null as UnityEngine.AnimationClip);
-	public UnityEngine.AnimationClip aniReload = (null as UnityEngine.AnimationClip);
-	public UnityEngine.AnimationClip aniGetHit = (null as UnityEngine.AnimationClip);
+	public UnityEngine.Texture snipper;
+	public UnityEngine.GUIText uiText;
+	public PlayerProperties SPlayerProperties;
+	public UnityEngine.AudioClip ReloadSound;
+	public UnityEngine.AudioClip FireSound;
+	public UnityEngine.AudioClip TTFireSound;
+	public UnityEngine.AudioClip EmptyBurstSound;
+	public UnityEngine.AudioClip RLFireSound;
+	public UnityEngine.AudioClip woodSound;
+	public UnityEngine.AudioClip metalSound;
+	public UnityEngine.AnimationClip aniFire;
+	public UnityEngine.AnimationClip aniReload;
+	public UnityEngine.AnimationClip aniGetHit;
 	private float SW = 0;
 	private float SH = 0;
-	public UnityEngine.GUISkin guiSkin = (null as UnityEngine.GUISkin);
-	public UnityEngine.GUIStyle texPause = (null as UnityEngine.GUIStyle);
-	private UnityEngine.Texture texFire = (null as UnityEngine.Texture);
-	private UnityEngine.Texture texFire1 = (null as UnityEngine.Texture);
-	public UnityEngine.GUIStyle texSnipper = (null as UnityEngine.GUIStyle);
-	public UnityEngine.GUIStyle texRL = (null as UnityEngine.GUIStyle);
-	public UnityEngine.GUIStyle texSecGun = (null as UnityEngine.GUIStyle);
-	public UnityEngine.GUIStyle texDifGun = (null as UnityEngine.GUIStyle);
-	public UnityEngine.Texture targetPointer = (null as UnityEngine.Texture);
-	private UnityEngine.Texture clockBG = (null as UnityEngine.Texture);
-	private UnityEngine.Texture clockFG = (null as UnityEngine.Texture);
-	public UnityEngine.GUIStyle texResume = (null as UnityEngine.GUIStyle);
-	public UnityEngine.GUIStyle texRestart = (null as UnityEngine.GUIStyle);
-	public UnityEngine.GUIStyle texMenu = (null as UnityEngine.GUIStyle);
-	private UnityEngine.Texture texBG = (null as UnityEngine.Texture);
-	public UnityEngine.Texture texBGPause = (null as UnityEngine.Texture);
-	public UnityEngine.Texture texBGOver = (null as UnityEngine.Texture);
+	public UnityEngine.GUISkin guiSkin;
+	public UnityEngine.GUIStyle texPause;
+	private UnityEngine.Texture texFire;
+	private UnityEngine.Texture texFire1;
+	public UnityEngine.GUIStyle texSnipper;
+	public UnityEngine.GUIStyle texRL;
+	public UnityEngine.GUIStyle texSecGun;
+	public UnityEngine.GUIStyle texDifGun;
+	public UnityEngine.Texture targetPointer;
+	private UnityEngine.Texture clockBG;
+	private UnityEngine.Texture clockFG;
+	public UnityEngine.GUIStyle texResume;
+	public UnityEngine.GUIStyle texRestart;
+	public UnityEngine.GUIStyle texMenu;
+	private UnityEngine.Texture texBG;
+	public UnityEngine.Texture texBGPause;
+	public UnityEngine.Texture texBGOver;
 	public float clockFGMaxWidth = 0;
 	public float currentHealth = 0;
-	private object startTime = (null as object);
+	private object startTime;
 	private int btnHealthX = 0;
 	private int btnHealthY = 0;
 	private int btnHealthWidth = 0;
 	private int btnHealthHeight = 0;
-	public UnityEngine.GameObject cameraPos = (null as UnityEngine.GameObject);
-	public UnityEngine.Vector3 cameraVec = default(UnityEngine.Vector3);
+	public UnityEngine.GameObject cameraPos;
+	public UnityEngine.Vector3 cameraVec;
 	public int WEAPON_TT = 1;
 	public int WEAPON_GUN = 2;
 	public int WEAPON_RL = 3;
 	public int SelWeapon = 1;
-	private UnityEngine.Rect rectFire = default(UnityEngine.Rect);
-	public UnityEngine.CharacterController character = (null as UnityEngine.CharacterController);
-	public UnityEngine.AnimationClip Die = (null as UnityEngine.AnimationClip);
-	public GunType CurrGun = default(GunType);
+	private UnityEngine.Rect rectFire;
+	public UnityEngine.CharacterController character;
+	public UnityEngine.AnimationClip Die;
+	public GunType CurrGun;
 	public bool failed = false;
 	[NonSerialized]
 	public static float rotationSpeed = 130f;
@@ -112,21 +112,20 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		this.failed = false;
 		this.CurrGun = GunType.MachineGun;
 		this.SelWeapon = this.WEAPON_TT;
-		this.rectFire = new UnityEngine.Rect(((float)((this.SW - ((float)((0.237f * this.SH))))))
-			, ((float)((this.SH - ((float)((0.9f * this.SH)))))), ((float)((0.216f * this.SH))), ((float)((0.216f * this.SH))));
+		this.rectFire = new UnityEngine.Rect(this.SW - 0.237f * this.SH, this.SH - 0.9f * this.SH, 0.216f * this.SH, 0.216f * this.SH);
 		this.cameraVec = this.cameraPos.transform.position;
 		this.SPlayerProperties.loadPlayerProperties();
 		this.loadResources();
-		this.startTime = ((object)(10f));
+		this.startTime = 10f;
 		this.clockFGMaxWidth = this.clockFG.width;
 		this.currentHealth = 100;
-		this.btnHealthWidth = ((int)(((0.332f * this.SH))));
-		this.btnHealthHeight = ((int)(((0.043f * this.SH))));
-		this.btnHealthX = ((int)(((0.02f * this.SH))));
-		this.btnHealthY = ((int)(((0.02f * this.SH))));
-		this.guiSkin.customStyles[0].fontSize = ((int)(((0.035f * this.SH))));
-		this.guiSkin.customStyles[1].fontSize = ((int)(((0.055f * this.SH))));
-		this.guiSkin.customStyles[2].fontSize = ((int)(((0.05f * this.SW))));
+		this.btnHealthWidth = (int)(0.332f * this.SH);
+		this.btnHealthHeight = (int)(0.043f * this.SH);
+		this.btnHealthX = (int)(0.02f * this.SH);
+		this.btnHealthY = (int)(0.02f * this.SH);
+		this.guiSkin.customStyles[0].fontSize = (int)(0.035f * this.SH);
+		this.guiSkin.customStyles[1].fontSize = (int)(0.055f * this.SH);
+		this.guiSkin.customStyles[2].fontSize = (int)(0.05f * this.SW);
 		PlayerRotation.isPause = false;
 	}
 	public virtual void  loadResources()
@@ -189,12 +188,11 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	}
 	public virtual void  Update()
 	{
-		UnityEngine.Transform MainCamera = UnityEngine.GameObject.Find("Main Camera").transform;
 		if (PlayerRotation.isPause)
 		{
 			return;
 		}
-		if (!this.SPlayerProperties.GunMachine.animation.isPlaying && ((Int32)(this.SelWeapon) == this.WEAPON_GUN))
+		if (!this.SPlayerProperties.GunMachine.animation.isPlaying && this.SelWeapon == this.WEAPON_GUN)
 		{
 			this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, this.cameraVec.y
 				, this.character.transform.position.z);
@@ -212,7 +210,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.skin = this.guiSkin;
 		if (!(this.SPlayerProperties.playerHealth <= 0) && !PlayerRotation.isSnipper && !this.failed)
 		{
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)((this.SW / 2 - ((float)((((float)(this.targetPointer.width)) / 3.7f)))))), ((float)((this.SH / 2 - ((float)((((float)(this.targetPointer.height)) / 3.4f)))))), ((float)((((Int32)(this.targetPointer.width)) / 2))), ((float)((((Int32)(this.targetPointer.height)) / 2)))), this.targetPointer);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.SW / 2 - this.targetPointer.width / 3.7f, this.SH / 2 - this.targetPointer.height / 3.4f, this.targetPointer.width / 2, this.targetPointer.height / 2), this.targetPointer);
 		}
 		if (!PlayerRotation.isPause && !this.failed)
 		{
@@ -226,14 +224,14 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			}
 			if (PlayerRotation.isSnipper)
 			{
-				this.camera.fieldOfView = ((float)(((float)(10))));
-				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), this.SW, this.SH), this.snipper, UnityEngine.ScaleMode.StretchToFill);
+				this.camera.fieldOfView = 10;
+				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, this.SW, this.SH), this.snipper, UnityEngine.ScaleMode.StretchToFill);
 			}
 			else
 			{
-				this.camera.fieldOfView = ((float)(((float)(40))));
+				this.camera.fieldOfView = 40;
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SW - this.SH * 0.146f, this.SH * 0.401f, this.SH * 0.128f, this.SH * 0.128f), string.Empty, this.texSnipper) && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SW - this.SH * 0.146f, this.SH * 0.401f, this.SH * 0.128f, this.SH * 0.128f), string.Empty, this.texSnipper) && !(UnityEngine.Time.time <= this.timeReload))
 			{
 				PlayerRotation.isSnipper = !PlayerRotation.isSnipper;
 				this.SelWeapon = this.WEAPON_GUN;
@@ -244,19 +242,19 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 				if (this.rectFire.Contains(UnityEngine.Input.GetTouch(i).position) && (0 < UnityEngine.Input.touchCount))
 				{
 					this.istexFire = false;
-					if (((Int32)(this.SelWeapon)) == this.WEAPON_TT && 0 <= DtimeReload && 0 < this.DplayerGunBurst && !this.SPlayerProperties.GunTT.animation.isPlaying)
+					if (this.SelWeapon == this.WEAPON_TT && 0 <= DtimeReload && 0 < this.DplayerGunBurst && !this.SPlayerProperties.GunTT.animation.isPlaying)
 					{
 						this.StartCoroutine_Auto(this.CameraJerk());
 					}
-					if (((Int32)(this.SelWeapon)) == this.WEAPON_GUN)
+					if (this.SelWeapon == this.WEAPON_GUN)
 					{
-						if (!(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))) && 0 <= this.countReload && 0 < this.playerGunBurst && !this.SPlayerProperties.GunMachine.animation.isPlaying)
+						if (!(UnityEngine.Time.time <= this.timeReload) && 0 <= this.countReload && 0 < this.playerGunBurst && !this.SPlayerProperties.GunMachine.animation.isPlaying)
 						{
-							UnityEngine.GameObject FireInstance = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.gunFireFlame)), this.gunFireFlamePos.transform.position, this.gunFireFlamePos.transform.rotation)));
-							UnityEngine.Object.Destroy(((UnityEngine.Object)(FireInstance)), 0.1f);
+							UnityEngine.GameObject FireInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.gunFireFlame, this.gunFireFlamePos.transform.position, this.gunFireFlamePos.transform.rotation);
+							UnityEngine.Object.Destroy(FireInstance, 0.1f);
 							this.StartCoroutine_Auto(this.CameraJerk());
 						}
-						if (this.playerGunBurst <= 0 && !(UnityEngine.Time.time <= ((float)((Int32)(this.DFireTime)))))
+						if (this.playerGunBurst <= 0 && !(UnityEngine.Time.time <= this.DFireTime))
 						{
 							this.DFireTime = ((int)(UnityEngine.Time.time + 1));
 							if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
@@ -265,9 +263,9 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 							}
 						}
 					}
-					if (((Int32)(this.SelWeapon)) == this.WEAPON_RL)
+					if (this.SelWeapon == this.WEAPON_RL)
 					{
-						if (0 >= Convert.ToInt32(this.counterRL) && !(UnityEngine.Time.time <= ((float)((Int32)(this.DFireTime)))))
+						if (0 >= this.counterRL && !(UnityEngine.Time.time <= this.DFireTime))
 						{
 							this.DFireTime = ((int)(UnityEngine.Time.time + 1));
 							if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
@@ -275,7 +273,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 								UnityEngine.AudioSource.PlayClipAtPoint(this.EmptyBurstSound, this.transform.position);
 							}
 						}
-						else if (!(UnityEngine.Time.time <= ((float)((Int32)(this.DFireTime)))))
+						else if (!(UnityEngine.Time.time <= this.DFireTime))
 						{
 							this.DFireTime = ((int)(UnityEngine.Time.time + 1));
 							this.StartCoroutine_Auto(this.CameraJerk());
@@ -296,19 +294,19 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.SW - this.SH * 0.237f, this.SH * 0.7f, this.SH * 0.216f, this.SH * 0.216f), this.texFire);
 			}
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.133f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texRL) && 0 < Convert.ToInt32(this.counterRL))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.133f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texRL) && 0 < this.counterRL)
 			{
 				this.SelWeapon = this.WEAPON_RL;
 				this.changeWeapon();
 			}
 			UnityEngine.GUI.Label(new UnityEngine.Rect(this.SH * 0.14f, this.SH * 0.215f, this.SH * 0.25f, this.SH * 0.25f), (this.counterRL + "/10"), this.guiSkin.customStyles[0]);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.302f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texSecGun) && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.302f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texSecGun) && !(UnityEngine.Time.time <= this.timeReload))
 			{
 				this.SelWeapon = this.WEAPON_GUN;
 				this.changeWeapon();
 			}
 			UnityEngine.GUI.Label(new UnityEngine.Rect(this.SH * 0.095f, this.SH * 0.385f, this.SH * 0.25f, this.SH * 0.25f), ((this.playerGunBurst + "/") + this.countReload), this.guiSkin.customStyles[0]);
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.472f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texDifGun) && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SH * 0.02f, this.SH * 0.472f, this.SH * 0.23f, this.SH * 0.116f), string.Empty, this.texDifGun) && !(UnityEngine.Time.time <= this.timeReload))
 			{
 				this.SelWeapon = this.WEAPON_TT;
 				this.changeWeapon();
@@ -324,17 +322,17 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		if (this.SPlayerProperties.playerHealth == 1000)
 		{
 			this.currentHealth = 100;
-			w = ((float)(((float)(this.currentHealth / 100 * (Int32)(this.btnHealthWidth)) / 1.18f)));
+			w = this.currentHealth / 100 * this.btnHealthWidth / 1.18f;
 		}
 		else
 		{
 			this.currentHealth = this.SPlayerProperties.playerHealth;
-			w = ((float)(((float)(this.currentHealth / 1000 * (Int32)(this.btnHealthWidth)) / 1.18f)));
+			w = this.currentHealth / 1000 * this.btnHealthWidth / 1.18f;
 		}
 		if (!this.failed)
 		{
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.SH * 0.059f, ((float)(this.btnHealthY + this.btnHealthY * 1.8f)), w, ((float)(this.btnHealthHeight - this.btnHealthHeight * 1.6f))), this.clockFG);
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(this.btnHealthX)), ((float)(this.btnHealthY)), ((float)(this.btnHealthWidth)), ((float)(this.btnHealthHeight))), this.clockBG);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.SH * 0.059f, this.btnHealthY + this.btnHealthY * 1.8f, w, this.btnHealthHeight - this.btnHealthHeight * 1.6f), this.clockFG);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.btnHealthX, this.btnHealthY, this.btnHealthWidth, this.btnHealthHeight), this.clockBG);
 		}
 		if (PlayerRotation.isPause && !(this.SPlayerProperties.playerHealth <= 0) && !CharacterEnemyAI.isCheckPointsClear)
 		{
@@ -343,10 +341,10 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			{
 				(((UnityEngine.AudioSource)UnityEngine.GameObject.Find("Apache(Clone)").GetComponent(typeof(UnityEngine.AudioSource)))).enabled = false;
 			}
-			this.guiSkin.horizontalSlider.fixedWidth = ((float)((Int32)(this.btnHealthWidth)));
-			this.guiSkin.horizontalSlider.fixedHeight = ((float)((Int32)(this.btnHealthHeight)));
-			this.guiSkin.horizontalSliderThumb.fixedWidth = ((float)(this.btnHealthWidth * 0.1f));
-			this.guiSkin.horizontalSliderThumb.fixedHeight = ((float)((Int32)(this.btnHealthHeight)));
+			this.guiSkin.horizontalSlider.fixedWidth = this.btnHealthWidth;
+			this.guiSkin.horizontalSlider.fixedHeight = this.btnHealthHeight;
+			this.guiSkin.horizontalSliderThumb.fixedWidth = this.btnHealthWidth * 0.1f;
+			this.guiSkin.horizontalSliderThumb.fixedHeight = this.btnHealthHeight;
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.SW * 0.2f, this.SH * 0.2f, this.SW * 0.6f, this.SH * 0.6f), this.texBGPause);
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.SW * 0.375f, this.SH * 0.42f, this.SW * 0.24f, this.SH * 0.13f), string.Empty, this.texResume))
 			{
@@ -371,7 +369,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	}
 	public virtual IEnumerator CameraJerk()
 	{
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_GUN)
+		if (this.SelWeapon == this.WEAPON_GUN)
 		{
 			this.SPlayerProperties.GunMachine.animation.Play("Fire");
 			if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
@@ -382,15 +380,15 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			{
 				this.playerGunBurst = (this.playerGunBurst - 1);
 				this.StartCoroutine_Auto(this.checkHit());
-				this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, ((float)(((float)(this.transform.position.y + 0.05f))))
+				this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, this.transform.position.y + 0.05f
 					, this.character.transform.position.z);
 			}
-			if (!(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))) && this.playerGunBurst <= 0 && 0 < this.countReload)
+			if (!(UnityEngine.Time.time <= this.timeReload) && this.playerGunBurst <= 0 && 0 < this.countReload)
 			{
 				this.ReloadWeapon();
 			}
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_TT && !(UnityEngine.Time.time <= ((float)((Int32)(this.DFireTime)))))
+		if (this.SelWeapon == this.WEAPON_TT && !(UnityEngine.Time.time <= this.DFireTime))
 		{
 			this.DFireTime = ((int)(UnityEngine.Time.time + 0.5f));
 			if (0 < this.DplayerGunBurst)
@@ -401,7 +399,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 					UnityEngine.AudioSource.PlayClipAtPoint(this.TTFireSound, this.transform.position);
 				}
 				this.StartCoroutine_Auto(this.checkHit());
-				this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, ((float)(((float)(this.transform.position.y + 0.5f))))
+				this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, this.transform.position.y + 0.5f
 					, this.character.transform.position.z);
 				this.DplayerGunBurst = (this.DplayerGunBurst - 1);
 			}
@@ -410,11 +408,11 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 				this.ReloadWeapon();
 			}
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_RL)
+		if (this.SelWeapon == this.WEAPON_RL)
 		{
 			this.counterRL = (this.counterRL - 1);
 			this.prefebRLPartical.gameObject.SetActive(true);
-			this.prefebRL = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.rlRocket)), this.rlRocket.transform.position, this.rlRocket.transform.rotation)));
+			this.prefebRL = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.rlRocket, this.rlRocket.transform.position, this.rlRocket.transform.rotation);
 			this.prefebRL.rigidbody.AddForce(this.transform.TransformDirection(new UnityEngine.Vector3(0, 0, 5000)));
 			if (0 < this.rlGunBurst)
 			{
@@ -423,7 +421,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 				{
 					UnityEngine.AudioSource.PlayClipAtPoint(this.RLFireSound, this.transform.position);
 				}
-				this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, ((float)(((float)(this.transform.position.y + 0.05f))))
+				this.character.transform.position = new UnityEngine.Vector3(this.character.transform.position.x, this.transform.position.y + 0.05f
 					, this.character.transform.position.z);
 				this.rlGunBurst = (this.rlGunBurst - 1);
 			}
@@ -431,10 +429,10 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			{
 				this.rlRocket.gameObject.SetActive(false);
 				this.ReloadWeapon();
-				yield return new UnityEngine.WaitForSeconds(((float)(((float)(1)))));
+				yield return new UnityEngine.WaitForSeconds(1);
 				this.rlRocket.gameObject.SetActive(true);
 			}
-			if (((Int32)(this.counterRL)) == 0)
+			if (this.counterRL == 0)
 			{
 				this.rlRocket.gameObject.SetActive(false);
 			}
@@ -442,7 +440,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	}
 	public virtual void  ReloadWeapon()
 	{
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_GUN)
+		if (this.SelWeapon == this.WEAPON_GUN)
 		{
 			if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
 			{
@@ -454,12 +452,12 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 			this.countReload = (this.countReload - 30);
 			this.playerGunBurst = 30;
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_TT)
+		if (this.SelWeapon == this.WEAPON_TT)
 		{
 			this.SPlayerProperties.GunTT.animation.Play("TTReload");
 			this.DplayerGunBurst = 8;
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_RL)
+		if (this.SelWeapon == this.WEAPON_RL)
 		{
 			this.prefebRLPartical.gameObject.SetActive(false);
 			this.rlGunBurst = 1;
@@ -469,195 +467,195 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Debug.DrawRay(this.transform.position, this.hit.point, UnityEngine.Color.green);
 		UnityEngine.MonoBehaviour.print("set");
-		UnityEngine.GameObject FireInstance = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefebFireEffect)), this.hit.point, this.transform.rotation)));
-		UnityEngine.Object.Destroy(((UnityEngine.Object)(FireInstance)), 0.25f);
-		if (!(((UnityEngine.Component)this.hit.collider)).gameObject.animation.IsPlaying("Daying_on_back"))
+		UnityEngine.GameObject FireInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefebFireEffect, this.hit.point, this.transform.rotation);
+		UnityEngine.Object.Destroy(FireInstance, 0.25f);
+		if (!this.hit.collider.gameObject.animation.IsPlaying("Daying_on_back"))
 		{
 			int callOut = UnityEngine.Random.Range(0, 3);
 			if (0 == callOut)
 			{
-				this.audio.PlayOneShot(this.hit1EnemyDownSound, System.Convert.ToSingle(1));
+				this.audio.PlayOneShot(this.hit1EnemyDownSound, 1);
 			}
 			else if (1 == callOut)
 			{
-				this.audio.PlayOneShot(this.hit2GoodShotCommanderSound, System.Convert.ToSingle(1));
+				this.audio.PlayOneShot(this.hit2GoodShotCommanderSound, 1);
 			}
 			else
 			{
-				this.audio.PlayOneShot(this.hit3WellDoneSound, System.Convert.ToSingle(1));
+				this.audio.PlayOneShot(this.hit3WellDoneSound, 1);
 			}
 		}
-		(((UnityEngine.Component)this.hit.collider)).gameObject.animation["Daying_on_back"].layer = ((int)(4));
-		(((UnityEngine.Component)this.hit.collider)).gameObject.animation.Play("Daying_on_back");
-		UnityEngine.Object.Destroy(((UnityEngine.Object)(((UnityEngine.Component)this.hit.collider).gameObject)), 1f);
+		this.hit.collider.gameObject.animation["Daying_on_back"].layer = 4;
+		this.hit.collider.gameObject.animation.Play("Daying_on_back");
+		UnityEngine.Object.Destroy(this.hit.collider.gameObject, 1f);
 	}
 	public virtual IEnumerator checkHit()
 	{
-		UnityEngine.Ray ray = UnityEngine.Camera.main.ViewportPointToRay(new UnityEngine.Vector3(0.5f, 0.5f, ((float)(((float)(0))))));
+		UnityEngine.Ray ray = UnityEngine.Camera.main.ViewportPointToRay(new UnityEngine.Vector3(0.5f, 0.5f, 0));
 		if (!(UnityEngine.Physics.Raycast(ray, out this.hit))) {
 			yield break;
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_GUN || ((Int32)(this.SelWeapon)) == this.WEAPON_TT)
+		if (this.SelWeapon == this.WEAPON_GUN || this.SelWeapon == this.WEAPON_TT)
 		{
-			if (((Int32)(this.SelWeapon)) == this.WEAPON_GUN)
+			if (this.SelWeapon == this.WEAPON_GUN)
 			{
 				this.CurrGun = GunType.MachineGun;
 			}
-			if (((Int32)(this.SelWeapon)) == this.WEAPON_TT)
+			if (this.SelWeapon == this.WEAPON_TT)
 			{
 				this.CurrGun = GunType.Pistol;
 			}
-			if ((((UnityEngine.Component)this.hit.collider)).tag == "Enemy1")
+			if (this.hit.collider.tag == "Enemy1")
 			{
-				UnityEngine.GameObject fireEffect = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefebFireEffect)), this.hit.point, this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(fireEffect)), 0.25f);
+				UnityEngine.GameObject fireEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefebFireEffect, this.hit.point, this.transform.rotation);
+				UnityEngine.Object.Destroy(fireEffect, 0.25f);
 				this.enemyPower = (this.enemyPower - 1);
-				(((UnityEngine.Component)this.hit.collider)).gameObject.animation.Play("StandingGetHit");
-				(((UnityEngine.Component)this.hit.collider)).gameObject.animation.CrossFade("Recovery_knocked_backward", 1.2f);
-				if (((Int32)(this.enemyPower)) == 0)
+				this.hit.collider.gameObject.animation.Play("StandingGetHit");
+				this.hit.collider.gameObject.animation.CrossFade("Recovery_knocked_backward", 1.2f);
+				if (this.enemyPower == 0)
 				{
 					int randomAnim = UnityEngine.Random.Range(0, 2);
 					if (1 == randomAnim)
 					{
-						(((UnityEngine.Component)this.hit.collider)).gameObject.animation["Dayingonbelt"].speed = ((float)(((float)(2))));
-						(((UnityEngine.Component)this.hit.collider)).gameObject.animation["Dayingonbelt"].layer = ((int)(2));
-						(((UnityEngine.Component)this.hit.collider)).gameObject.animation.Play("Dayingonbelt");
-						UnityEngine.Object.Destroy(((UnityEngine.Object)(((UnityEngine.Component)this.hit.collider).gameObject)), 1.5f);
+						this.hit.collider.gameObject.animation["Dayingonbelt"].speed = 2;
+						this.hit.collider.gameObject.animation["Dayingonbelt"].layer = 2;
+						this.hit.collider.gameObject.animation.Play("Dayingonbelt");
+						UnityEngine.Object.Destroy(this.hit.collider.gameObject, 1.5f);
 					}
 					else
 					{
-						(((UnityEngine.Component)this.hit.collider)).gameObject.animation["Daying_on_back"].layer = ((int)(3));
-						(((UnityEngine.Component)this.hit.collider)).gameObject.animation.Play("Daying_on_back");
-						UnityEngine.Object.Destroy(((UnityEngine.Object)(((UnityEngine.Component)this.hit.collider).gameObject)), ((float)(((float)(1)))));
+						this.hit.collider.gameObject.animation["Daying_on_back"].layer = 3;
+						this.hit.collider.gameObject.animation.Play("Daying_on_back");
+						UnityEngine.Object.Destroy(this.hit.collider.gameObject, 1);
 					}
 					this.enemyPower = 2;
 				}
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "MyEnemy" && this.CurrGun == GunType.Pistol)
+			else if (this.hit.collider.tag == "MyEnemy" && this.CurrGun == GunType.Pistol)
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("HitByPistol", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				this.hit.collider.SendMessage("HitByPistol", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "MyEnemy" && this.CurrGun == GunType.MachineGun)
+			else if (this.hit.collider.tag == "MyEnemy" && this.CurrGun == GunType.MachineGun)
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("HitByMachineGun", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				this.hit.collider.SendMessage("HitByMachineGun", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Enemy2" && this.CurrGun == GunType.Pistol)
+			else if (this.hit.collider.tag == "Enemy2" && this.CurrGun == GunType.Pistol)
 			{
 				this.hitEnemy2();
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Enemy2" && this.CurrGun == GunType.MachineGun)
+			else if (this.hit.collider.tag == "Enemy2" && this.CurrGun == GunType.MachineGun)
 			{
 				this.hitEnemy2();
 				UnityEngine.MonoBehaviour.print("Enemy is Hit");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "traffic" && this.CurrGun == GunType.Pistol)
+			else if (this.hit.collider.tag == "traffic" && this.CurrGun == GunType.Pistol)
 			{
 				this.ReduceHealth(1);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "traffic" && this.CurrGun == GunType.MachineGun)
+			else if (this.hit.collider.tag == "traffic" && this.CurrGun == GunType.MachineGun)
 			{
 				this.ReduceHealth(1);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "thief")
+			else if (this.hit.collider.tag == "thief")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("Damage");
+				this.hit.collider.SendMessage("Damage");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "female")
+			else if (this.hit.collider.tag == "female")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("DisableComponents");
-				(((UnityEngine.Component)this.hit.collider)).animation.Play("Death");
+				this.hit.collider.SendMessage("DisableComponents");
+				this.hit.collider.animation.Play("Death");
 				UnityEngine.GameObject.Find("Canvas").SendMessage("fail");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "male")
+			else if (this.hit.collider.tag == "male")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("DisableComponents");
-				(((UnityEngine.Component)this.hit.collider)).animation.Play("crouch");
+				this.hit.collider.SendMessage("DisableComponents");
+				this.hit.collider.animation.Play("crouch");
 				UnityEngine.GameObject.Find("Canvas").SendMessage("fail");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Container")
+			else if (this.hit.collider.tag == "Container")
 			{
-				UnityEngine.GameObject metalEffect = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefebMetal)), this.hit.point, this.transform.rotation)));
+				UnityEngine.GameObject metalEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefebMetal, this.hit.point, this.transform.rotation);
 				if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
 				{
 					UnityEngine.AudioSource.PlayClipAtPoint(this.metalSound, this.transform.position);
 				}
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(metalEffect)), 0.25f);
+				UnityEngine.Object.Destroy(metalEffect, 0.25f);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Health")
+			else if (this.hit.collider.tag == "Health")
 			{
-				(((UnityEngine.Component)this.hit.collider)).gameObject.SetActive(false);
-				this.SPlayerProperties.playerHealth = ((float)(((float)(1000))));
+				this.hit.collider.gameObject.SetActive(false);
+				this.SPlayerProperties.playerHealth = 1000;
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Tower" || (((UnityEngine.Component)this.hit.collider)).tag == "HouseObject")
+			else if (this.hit.collider.tag == "Tower" || this.hit.collider.tag == "HouseObject")
 			{
-				UnityEngine.GameObject woodEffect = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefebWood)), this.hit.point, this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(woodEffect)), 0.75f);
+				UnityEngine.GameObject woodEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefebWood, this.hit.point, this.transform.rotation);
+				UnityEngine.Object.Destroy(woodEffect, 0.75f);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Terrain" || (((UnityEngine.Component)this.hit.collider)).tag == "Untagged")
+			else if (this.hit.collider.tag == "Terrain" || this.hit.collider.tag == "Untagged")
 			{
-				UnityEngine.GameObject terrainEffect = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefebTerrain)), this.hit.point, this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(terrainEffect)), 0.75f);
+				UnityEngine.GameObject terrainEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefebTerrain, this.hit.point, this.transform.rotation);
+				UnityEngine.Object.Destroy(terrainEffect, 0.75f);
 			}
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_RL)
+		if (this.SelWeapon == this.WEAPON_RL)
 		{
-			UnityEngine.GameObject explosion = (null as UnityEngine.GameObject);
+			UnityEngine.GameObject explosion;
 			UnityEngine.RaycastHit rlHit = this.hit;
 			this.CurrGun = GunType.RocketLauncher;
-			if ((((UnityEngine.Component)this.hit.collider)).tag == "Enemy1" || (((UnityEngine.Component)this.hit.collider)).tag == "MiniTank")
+			if (this.hit.collider.tag == "Enemy1" || this.hit.collider.tag == "MiniTank")
 			{
-				yield return new UnityEngine.WaitForSeconds(((float)(((float)(0.5f)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point, this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)((((UnityEngine.Component)rlHit.collider)).gameObject)));
+				yield return new UnityEngine.WaitForSeconds(0.5f);
+				explosion = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefabExplosion, rlHit.point, this.transform.rotation);
+				UnityEngine.Object.Destroy(explosion, 2);
+				UnityEngine.Object.Destroy(this.prefebRL, 1);
+				UnityEngine.Object.Destroy(rlHit.collider.gameObject);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "MyEnemy")
+			else if (this.hit.collider.tag == "MyEnemy")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("HitByRocketLauncher", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				this.hit.collider.SendMessage("HitByRocketLauncher", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "thief")
+			else if (this.hit.collider.tag == "thief")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("Damage");
+				this.hit.collider.SendMessage("Damage");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "traffic")
+			else if (this.hit.collider.tag == "traffic")
 			{
 				this.ReduceHealth(1);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "female")
+			else if (this.hit.collider.tag == "female")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("DisableComponents");
-				(((UnityEngine.Component)this.hit.collider)).animation.Play("Death");
+				this.hit.collider.SendMessage("DisableComponents");
+				this.hit.collider.animation.Play("Death");
 				UnityEngine.GameObject.Find("Canvas").SendMessage("fail");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "male")
+			else if (this.hit.collider.tag == "male")
 			{
-				(((UnityEngine.Component)this.hit.collider)).SendMessage("DisableComponents");
-				(((UnityEngine.Component)this.hit.collider)).animation.Play("crouch");
+				this.hit.collider.SendMessage("DisableComponents");
+				this.hit.collider.animation.Play("crouch");
 				UnityEngine.GameObject.Find("Canvas").SendMessage("fail");
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Heli")
+			else if (this.hit.collider.tag == "Heli")
 			{
-				yield return new UnityEngine.WaitForSeconds(((float)(((float)(0.5f)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point, this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
+				yield return new UnityEngine.WaitForSeconds(0.5f);
+				explosion = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefabExplosion, rlHit.point, this.transform.rotation);
+				UnityEngine.Object.Destroy(explosion, 2);
+				UnityEngine.Object.Destroy(this.prefebRL, 1);
 				UnityEngine.GameObject heli = UnityEngine.GameObject.Find("Apache(Clone)");
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(heli)));
+				UnityEngine.Object.Destroy(heli);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Container")
+			else if (this.hit.collider.tag == "Container")
 			{
-				yield return new UnityEngine.WaitForSeconds(((float)(((float)(1)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point + new UnityEngine.Vector3(0, 0, 10), this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
+				yield return new UnityEngine.WaitForSeconds(1);
+				explosion = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefabExplosion, rlHit.point + new UnityEngine.Vector3(0, 0, 10), this.transform.rotation);
+				UnityEngine.Object.Destroy(explosion, 2);
+				UnityEngine.Object.Destroy(this.prefebRL, 1);
 			}
-			else if ((((UnityEngine.Component)this.hit.collider)).tag == "Tower" || (((UnityEngine.Component)this.hit.collider)).tag == "Untagged" || (((UnityEngine.Component)this.hit.collider)).tag == "Terrain")
+			else if (this.hit.collider.tag == "Tower" || this.hit.collider.tag == "Untagged" || this.hit.collider.tag == "Terrain")
 			{
-				yield return new UnityEngine.WaitForSeconds(((float)(((float)(0.5f)))));
-				explosion = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.prefabExplosion)), rlHit.point, this.transform.rotation)));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(explosion)), ((float)(((float)(2)))));
-				UnityEngine.Object.Destroy(((UnityEngine.Object)(this.prefebRL)), ((float)(((float)(1)))));
+				yield return new UnityEngine.WaitForSeconds(0.5f);
+				explosion = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefabExplosion, rlHit.point, this.transform.rotation);
+				UnityEngine.Object.Destroy(explosion, 2);
+				UnityEngine.Object.Destroy(this.prefebRL, 1);
 			}
 		}
 	}
@@ -667,20 +665,20 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 		this.SPlayerProperties.GunMachine.SetActive(false);
 		this.SPlayerProperties.RL.SetActive(false);
 		this.isRL = false;
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_RL)
+		if (this.SelWeapon == this.WEAPON_RL)
 		{
 			this.isRL = true;
 			this.SPlayerProperties.RL.SetActive(true);
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_GUN && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
+		if (this.SelWeapon == this.WEAPON_GUN && !(UnityEngine.Time.time <= this.timeReload))
 		{
-			UnityEngine.PlayerPrefs.SetInt("SelectedGun", ((int)(2)));
+			UnityEngine.PlayerPrefs.SetInt("SelectedGun", 2);
 			UnityEngine.PlayerPrefs.Save();
 			this.SPlayerProperties.GunMachine.SetActive(true);
 		}
-		if (((Int32)(this.SelWeapon)) == this.WEAPON_TT && !(UnityEngine.Time.time <= ((float)((Int32)(this.timeReload)))))
+		if (this.SelWeapon == this.WEAPON_TT && !(UnityEngine.Time.time <= this.timeReload))
 		{
-			UnityEngine.PlayerPrefs.SetInt("SelectedGun", ((int)(1)));
+			UnityEngine.PlayerPrefs.SetInt("SelectedGun", 1);
 			UnityEngine.PlayerPrefs.Save();
 			this.SPlayerProperties.GunTT.SetActive(true);
 		}
@@ -689,7 +687,7 @@ public class PlayerRotation : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Handheld.SetActivityIndicatorStyle(UnityEngine.AndroidActivityIndicatorStyle.Large);
 		UnityEngine.Handheld.StartActivityIndicator();
-		yield return new UnityEngine.WaitForSeconds(((float)(((float)(0)))));
+		yield return new UnityEngine.WaitForSeconds(0);
 	}
 	public virtual void  Main()
 	{
