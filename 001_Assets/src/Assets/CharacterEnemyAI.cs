@@ -215,8 +215,6 @@ public class CharacterEnemyAI : MonoBehaviour
 				direction=(Camera.main.transform.position - enemyWaypoints[i].transform.position);
 				if(Physics.Raycast(enemyWaypoints[i].transform.position + new Vector3(0,1,0),direction, out hit))
 				{
-					Vector3 dir = hit.point - enemyWaypoints[i].transform.position;  
-					Vector3 refVector = Vector3.Reflect(dir, hit.normal);                
 					Debug.DrawLine(enemyWaypoints[i].transform.position, hit.point, Color.red);
 					
 					if(hit.collider.tag == "Player")
@@ -318,17 +316,17 @@ public class CharacterEnemyAI : MonoBehaviour
 				  continue;
 				enemyWaypoints[randomEnemy].animation.Play("Fire");
 				Transform sparks = enemyWaypoints[randomEnemy].transform.Find("Sparks");
-				Transform muzzive = enemyWaypoints[randomEnemy].gameObject.transform.Find("Flame");
+				Transform flame = enemyWaypoints[randomEnemy].gameObject.transform.Find("Flame");
 				Vector3 direction;
 				direction =(sparks.gameObject.transform.position-SPlayerRotation.enemyFirePos.gameObject.transform.position).normalized;
-				GameObject instantiatedSpark = (GameObject)Instantiate(SparkPrefab, muzzive.gameObject.transform.position, muzzive.gameObject.transform.rotation);
+				GameObject instantiatedSpark = (GameObject)Instantiate(SparkPrefab, flame.gameObject.transform.position, flame.gameObject.transform.rotation);
 				
 				if(PlayerPrefs.GetString("SoundOn") == "True")
 				{	
 					Transform enemyAudio = enemyWaypoints[randomEnemy].transform.Find("EnemyAudio");
 					enemyAudio.gameObject.SetActive(true);
 				}
-				muzzive.gameObject.SetActive(true);
+				flame.gameObject.SetActive(true);
 				instantiatedSpark.rigidbody.velocity = -direction*60;
 				Destroy(instantiatedSpark,0.7f);
 			}

@@ -9,11 +9,11 @@ public class EnemyRotation : MonoBehaviour {
 	
 	 public void EnemyRotate()
 	{
-		Vector3 wayPoint = Quaternion.Slerp(transform.rotation,
+		Vector3 angles = Quaternion.Slerp(transform.rotation,
 			Quaternion.LookRotation(GameObject.Find("Main Camera").transform.position - transform.position), 2 * Time.deltaTime).eulerAngles;
-		wayPoint.x = 0;
-		wayPoint.z = 0;
-		transform.rotation = Quaternion.Euler(wayPoint);
+		angles.x = 0;
+		angles.z = 0;
+		transform.rotation = Quaternion.Euler(angles);
 		targetDir = GameObject.Find("Main Camera").transform.position - transform.position;
 	}
 }

@@ -63,7 +63,7 @@ public class ZombiesAI : MonoBehaviour {
 					model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
 					model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 					Vector3 forward = model.TransformDirection(0, 0, localSpeed);
-					rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+					rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 					model.animation.Play(moveAnim.name);
 				}
 				if (isZombieRun == false)
@@ -126,23 +126,23 @@ public class ZombiesAI : MonoBehaviour {
 	public static bool isRocketFire;
 	public void Anim()
 	{
-		Component[] poller = GameObject.Find("Enemy1(Clone)").GetComponentsInChildren(typeof(Transform));
-		foreach (Transform val in poller) {
+		Component[] children = GameObject.Find("Enemy1(Clone)").GetComponentsInChildren(typeof(Transform));
+		foreach (Transform child in children) {
 
-			if (val.gameObject.name == "Rocket") {
-				val.gameObject.active = true;
+			if (child.gameObject.name == "Rocket") {
+				child.gameObject.active = true;
 				if (isRigidBodyAdd == false)
 				{
-					val.gameObject.AddComponent(typeof(Rigidbody));
-					val.gameObject.AddComponent(typeof(BoxCollider));
-					val.gameObject.tag = "Rocket";
-					val.rigidbody.mass = 8;
-					val.rigidbody.useGravity = false;
+					child.gameObject.AddComponent(typeof(Rigidbody));
+					child.gameObject.AddComponent(typeof(BoxCollider));
+					child.gameObject.tag = "Rocket";
+					child.rigidbody.mass = 8;
+					child.rigidbody.useGravity = false;
 					isRigidBodyAdd = true;
 				}
 				if (isRocketInstantiate == false)
 				{
-					rocketObject = val.gameObject;
+					rocketObject = child.gameObject;
 					rocketObject.transform.localScale = new Vector3(0.5f, 0.4f, 0.3f);
 					prefebRL = (GameObject)Instantiate(rocketObject, rocketPostion.transform.position, rocketPostion.transform.rotation);
 					if (prefebRL.rigidbody)
