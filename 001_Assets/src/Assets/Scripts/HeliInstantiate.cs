@@ -17,8 +17,7 @@ public class HeliInstantiate : MonoBehaviour {
 		
 		isHeliInstantiate = true;
 			
-			Transform clone;
-			clone = (Transform)Instantiate(heli , heliStartPosition[random].position, Quaternion.identity);
+			Instantiate(heli , heliStartPosition[random].position, Quaternion.identity);
 		
 		
 		}

@@ -27,7 +27,7 @@ public class EnemyPositioning : MonoBehaviour {
 		me.rotation = Quaternion.Slerp(me.rotation, Quaternion.LookRotation(player.position - me.position), Time.deltaTime * 9);
 		me.eulerAngles = new Vector3(0, me.eulerAngles.y, 0);
 		Vector3 forward = me.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 		model.animation.Play(moveAnim.name);
 
 		if (Vector3.Distance(me.position, player.position) > attackDist == false)

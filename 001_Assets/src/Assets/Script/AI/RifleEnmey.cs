@@ -87,7 +87,7 @@ public class RifleEnmey : MonoBehaviour {
 					model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
 					model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 					Vector3 forward = model.TransformDirection(0, 0, localSpeed);
-					rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+					rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 					model.animation.Play(moveAnim.name);
 				}
 				if (isZombieRun == false)
