@@ -119,7 +119,7 @@ public class GameManager : MonoBehaviour {
 		isAdsPause = true;
 		clockFGMaxWidth = clockFG.width;
 		currentHealth = 102;
-		MAX_HEALTH = 1000;
+		MAX_HEALTH = INITIAL_HEALTH;
 		btnHealthWidth = (int)(SH * 0.332f);
 		btnHealthHeight = (int)(SH * 0.043f);
 		btnHealthX = (int)(SH * 0.02f);
